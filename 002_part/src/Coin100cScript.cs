@@ -1,0 +1,26 @@
+using System.Collections;
+[System.Serializable]
+[UnityEngine.RequireComponent(typeof(UnityEngine.AudioSource))]
+public class Coin100cScript : UnityEngine.MonoBehaviour
+{
+	public UnityEngine.AudioClip coinClip;
+	public Coin100cScript() { }
+	public virtual System.Collections.IEnumerator OnTriggerEnter2D(UnityEngine.Collider2D hit)
+	{
+		if (((UnityEngine.Component)hit).gameObject.tag == "Player")
+		{
+			// The collider is removed first so further Player triggers during the one-second wait
+			// cannot add the 100 points again.
+			UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).GetComponent<UnityEngine.Collider2D>());
+			ScoreSystem.myScore = ScoreSystem.myScore + (int)100;
+			((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play();
+			((UnityEngine.Component)this).GetComponent<UnityEngine.AudioSource>().PlayOneShot(coinClip);
+			// Gives the animation and clip one second to play before the object goes.
+			yield return new UnityEngine.WaitForSeconds((float)1);
+			UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject, (System.Single)0);
+		}
+	}
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays the "hat" animation on r when a balloon enters the trigger.
+/// </summary>
+[System.Serializable]
+public class reduce : MonoBehaviour {
+
+public Transform r ;
+	public virtual void  OnTriggerEnter ( Collider o ){
+Debug.Log ( string.Empty + o.transform.name);
+	if (o.transform.name.StartsWith ("balloon"))
+	r.GetComponent<Animation>().Play ("hat"); 
+	}
+}
