@@ -7,17 +7,17 @@ public class Coin5cScript : UnityEngine.MonoBehaviour
 	public Coin5cScript() { }
 	public virtual System.Collections.IEnumerator OnTriggerEnter2D(UnityEngine.Collider2D hit)
 	{
-		if (((UnityEngine.Component)hit).gameObject.tag == "Player")
+		if (hit.gameObject.tag == "Player")
 		{
 			// The collider is removed first so further Player triggers during the one-second wait
 			// cannot add the 5 points again.
-			UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).GetComponent<UnityEngine.Collider2D>());
-			ScoreSystem.myScore = ScoreSystem.myScore + (int)5;
-			((UnityEngine.Component)this).GetComponent<UnityEngine.Animation>().Play();
-			((UnityEngine.Component)this).GetComponent<UnityEngine.AudioSource>().PlayOneShot(coinClip);
+			UnityEngine.Object.Destroy(GetComponent<UnityEngine.Collider2D>());
+			ScoreSystem.myScore = ScoreSystem.myScore + 5;
+			GetComponent<UnityEngine.Animation>().Play();
+			GetComponent<UnityEngine.AudioSource>().PlayOneShot(coinClip);
 			// Gives the animation and clip one second to play before the object goes.
-			yield return new UnityEngine.WaitForSeconds((float)1);
-			UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject, (System.Single)0);
+			yield return new UnityEngine.WaitForSeconds(1);
+			UnityEngine.Object.Destroy(gameObject, 0);
 		}
 	}
 	public virtual void Main()

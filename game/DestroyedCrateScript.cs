@@ -9,14 +9,14 @@ public class DestroyedCrateScript : UnityEngine.MonoBehaviour
 	public virtual System.Collections.IEnumerator Start()
 	{
 		// The pieces stay visible for one second, then all three play CrateDisappear together.
-		yield return new UnityEngine.WaitForSeconds((float)1);
-		((UnityEngine.Component)((UnityEngine.Component)right).transform).GetComponent<UnityEngine.Animation>().Play("CrateDisappear");
-		((UnityEngine.Component)((UnityEngine.Component)left).transform).GetComponent<UnityEngine.Animation>().Play("CrateDisappear");
-		((UnityEngine.Component)((UnityEngine.Component)center).transform).GetComponent<UnityEngine.Animation>().Play("CrateDisappear");
+		yield return new UnityEngine.WaitForSeconds(1);
+		right.transform.GetComponent<UnityEngine.Animation>().Play("CrateDisappear");
+		left.transform.GetComponent<UnityEngine.Animation>().Play("CrateDisappear");
+		center.transform.GetComponent<UnityEngine.Animation>().Play("CrateDisappear");
 		// The object is destroyed half a second after the fade starts, whether or not
 		// CrateDisappear has finished.
 		yield return new UnityEngine.WaitForSeconds(0.5f);
-		UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+		UnityEngine.Object.Destroy(gameObject);
 	}
 	public virtual void Main()
 	{

@@ -28,35 +28,35 @@ public class texture : UnityEngine.MonoBehaviour
 			a = UnityEngine.Random.Range(0, 80);
 			if (a < 10)
 			{
-				((UnityEngine.Component)((UnityEngine.Component)this).transform).GetComponent<UnityEngine.Renderer>().material.mainTexture = m1;
+				transform.GetComponent<UnityEngine.Renderer>().material.mainTexture = m1;
 			}
 			else if (a < 20)
 			{
-				((UnityEngine.Component)((UnityEngine.Component)this).transform).GetComponent<UnityEngine.Renderer>().material.mainTexture = m2;
+				transform.GetComponent<UnityEngine.Renderer>().material.mainTexture = m2;
 			}
 			else if (a < 30)
 			{
-				((UnityEngine.Component)((UnityEngine.Component)this).transform).GetComponent<UnityEngine.Renderer>().material.mainTexture = m3;
+				transform.GetComponent<UnityEngine.Renderer>().material.mainTexture = m3;
 			}
 			else if (a < 40)
 			{
-				((UnityEngine.Component)((UnityEngine.Component)this).transform).GetComponent<UnityEngine.Renderer>().material.mainTexture = m4;
+				transform.GetComponent<UnityEngine.Renderer>().material.mainTexture = m4;
 			}
 			else if (a < 50)
 			{
-				((UnityEngine.Component)((UnityEngine.Component)this).transform).GetComponent<UnityEngine.Renderer>().material.mainTexture = m5;
+				transform.GetComponent<UnityEngine.Renderer>().material.mainTexture = m5;
 			}
 			else if (a < 60)
 			{
-				((UnityEngine.Component)((UnityEngine.Component)this).transform).GetComponent<UnityEngine.Renderer>().material.mainTexture = m6;
+				transform.GetComponent<UnityEngine.Renderer>().material.mainTexture = m6;
 			}
 			else if (a < 70)
 			{
-				((UnityEngine.Component)((UnityEngine.Component)this).transform).GetComponent<UnityEngine.Renderer>().material.mainTexture = m7;
+				transform.GetComponent<UnityEngine.Renderer>().material.mainTexture = m7;
 			}
 			else if (a < 80)
 			{
-				((UnityEngine.Component)((UnityEngine.Component)this).transform).GetComponent<UnityEngine.Renderer>().material.mainTexture = m8;
+				transform.GetComponent<UnityEngine.Renderer>().material.mainTexture = m8;
 			}
 			// Cleared so the pick happens only once while start.pos stays 0; it is re-armed below
 			// when start.pos reaches 1.
