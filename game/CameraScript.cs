@@ -8,11 +8,10 @@ public class CameraScript : UnityEngine.MonoBehaviour
 	public CameraScript() { }
 	public virtual System.Collections.IEnumerator Start()
 	{
-		bool a = true;
 		yield return new UnityEngine.WaitForSeconds(0.1f);
 		// The lookup happens only when isNoTarget is true, after a 0.1 s delay; LateUpdate does
 		// nothing until target is set.
-		if (isNoTarget == a)
+		if (isNoTarget)
 		{
 			target = UnityEngine.GameObject.FindWithTag("Player").transform;
 		}
@@ -26,19 +25,11 @@ public class CameraScript : UnityEngine.MonoBehaviour
 	}
 	public virtual void MoveCamera()
 	{
-		float a;
-		UnityEngine.Vector3 b;
-		float c;
-		UnityEngine.Vector3 d;
 		// Only x and y track the target plus offsets; z is kept.
-		a = target.position.x + settings.horizontalOffset;
-		b = ((UnityEngine.Component)this).transform.position;
-		b.x = a;
-		((UnityEngine.Component)this).transform.position = b;
-		c = target.position.y + settings.verticalOffset;
-		d = ((UnityEngine.Component)this).transform.position;
-		d.y = c;
-		((UnityEngine.Component)this).transform.position = d;
+		UnityEngine.Vector3 position = transform.position;
+		position.x = target.position.x + settings.horizontalOffset;
+		position.y = target.position.y + settings.verticalOffset;
+		transform.position = position;
 	}
 	public virtual void Main()
 	{

@@ -60,8 +60,7 @@ obstacle.big = false;
 	if (o.transform.name.StartsWith ("ob"))
 	if (obstacle.hat == false || o.transform.name == "obdd" )
 	{
-GameObject e ;
-	e = (GameObject) Instantiate (p, this.transform.position, Quaternion.Euler (0, 0, 0));
+GameObject e = Instantiate (p, this.transform.position, Quaternion.Euler (0, 0, 0));
 
 	Destroy(e, 2);
 GetComponent<Renderer>().enabled = false;	

@@ -46,8 +46,7 @@ if (start.pos == 1 && tno <2)
 Debug.Log( string.Empty + "tno==" + tno);
 tno ++;
 once = true ;
-Transform j;
-	j = (Transform) Instantiate (t1, new Vector3(tgap, t1.transform.position.y, t1.transform.position.z), t1.rotation);
+Instantiate (t1, new Vector3(tgap, t1.transform.position.y, t1.transform.position.z), t1.rotation);
 		tgap += 25;
 }
 	}

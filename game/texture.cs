@@ -20,12 +20,11 @@ public class texture : UnityEngine.MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		int a;
 		if (start.pos == 0 && once)
 		{
 			// Integer Range excludes 80, so a is 0 to 79; each band of ten below maps to one of m1
 			// to m8, giving each an equal one-in-eight chance.
-			a = UnityEngine.Random.Range(0, 80);
+			int a = UnityEngine.Random.Range(0, 80);
 			if (a < 10)
 			{
 				transform.GetComponent<UnityEngine.Renderer>().material.mainTexture = m1;
