@@ -27,7 +27,7 @@ obstacle.big = false;
 	/// Returns IEnumerator so Unity runs it as a coroutine, letting the crash branch wait.
 	/// </summary>
 	public virtual IEnumerator OnTriggerEnter (Collider o){
-			Debug.Log ( string.Empty + o.transform.name);
+			Debug.Log (o.transform.name);
 	if (o.transform.name.StartsWith ("prese"))
 		{
 			// Disables the pickup's collider so it cannot trigger twice.

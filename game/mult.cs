@@ -23,7 +23,7 @@ public bool once = false;
 // Reset runs once per reset phase, and is re-armed by each spawn.
 if (once == true)
 {
-Debug.Log( string.Empty + "tno==" + tno);
+Debug.Log("tno==" + tno);
 	tno = 0;
 	// The first tile after a reset is placed at x = 25.
 	tgap = 25;
@@ -43,7 +43,7 @@ Debug.Log( string.Empty + "tno==" + tno);
 // Keeps at most two tiles ahead, spaced 25 apart: 25, 50, 75.
 if (start.pos == 1 && tno <2)
 {
-Debug.Log( string.Empty + "tno==" + tno);
+Debug.Log("tno==" + tno);
 tno ++;
 once = true ;
 Instantiate (t1, new Vector3(tgap, t1.transform.position.y, t1.transform.position.z), t1.rotation);

@@ -8,7 +8,7 @@ public class red : MonoBehaviour {
 public Transform r ;
 
 	public virtual void  OnTriggerEnter ( Collider o ){
-	Debug.Log ( string.Empty + o.transform.name);
+	Debug.Log (o.transform.name);
 	if (o.transform.name.StartsWith ("balloon"))
 	r.GetComponent<Animation>().Play ("red");
 	}
