@@ -5,7 +5,6 @@ public class CameraScript : UnityEngine.MonoBehaviour
 	private UnityEngine.Transform target;
 	public bool isNoTarget;
 	public Camera settings;
-	public CameraScript() { }
 	public virtual System.Collections.IEnumerator Start()
 	{
 		yield return new UnityEngine.WaitForSeconds(0.1f);
@@ -30,8 +29,5 @@ public class CameraScript : UnityEngine.MonoBehaviour
 		position.x = target.position.x + settings.horizontalOffset;
 		position.y = target.position.y + settings.verticalOffset;
 		transform.position = position;
-	}
-	public virtual void Main()
-	{
 	}
 }

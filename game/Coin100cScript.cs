@@ -4,7 +4,6 @@ using System.Collections;
 public class Coin100cScript : UnityEngine.MonoBehaviour
 {
 	public UnityEngine.AudioClip coinClip;
-	public Coin100cScript() { }
 	public virtual System.Collections.IEnumerator OnTriggerEnter2D(UnityEngine.Collider2D hit)
 	{
 		if (hit.gameObject.tag == "Player")
@@ -19,8 +18,5 @@ public class Coin100cScript : UnityEngine.MonoBehaviour
 			yield return new UnityEngine.WaitForSeconds(1);
 			UnityEngine.Object.Destroy(gameObject, 0);
 		}
-	}
-	public virtual void Main()
-	{
 	}
 }

@@ -5,7 +5,6 @@ public class DestroyedCrateScript : UnityEngine.MonoBehaviour
 	public UnityEngine.Transform right;
 	public UnityEngine.Transform left;
 	public UnityEngine.Transform center;
-	public DestroyedCrateScript() { }
 	public virtual System.Collections.IEnumerator Start()
 	{
 		// The pieces stay visible for one second, then all three play CrateDisappear together.
@@ -17,8 +16,5 @@ public class DestroyedCrateScript : UnityEngine.MonoBehaviour
 		// CrateDisappear has finished.
 		yield return new UnityEngine.WaitForSeconds(0.5f);
 		UnityEngine.Object.Destroy(gameObject);
-	}
-	public virtual void Main()
-	{
 	}
 }

@@ -10,7 +10,6 @@ public class texture : UnityEngine.MonoBehaviour
 	public UnityEngine.Texture m7;
 	public UnityEngine.Texture m8;
 	public bool once;
-	public texture() { }
 	/// <summary>
 	/// Armed at start so the first frame with start.pos at 0 picks a texture.
 	/// </summary>
@@ -65,8 +64,5 @@ public class texture : UnityEngine.MonoBehaviour
 		{
 			once = true;
 		}
-	}
-	public virtual void Main()
-	{
 	}
 }
