@@ -32,11 +32,12 @@ public class JobTests
 	static List<GameObject> Clones (string name) { return Engine.objects.Where(g => g.name == name + "(Clone)").ToList(); }
 	static List<GameObject> Obstacles () { return Engine.objects.Where(g => g.GetComponent<killob>()).ToList(); }
 
+	// Ten frames, not three, so that a slot freed by a second hat or present drawn is filled again.
 	void Run ()
 	{
 		Frames(2);
 		s.tap();
-		Frames(3);
+		Frames(10);
 	}
 
 	void Score (int points)
