@@ -1,7 +1,7 @@
 [System.Serializable]
 public class Camera
 {
-	// Added beside CameraScript: the offsets that MoveCamera adds to the target's x and y.
+	// The offsets that CameraScript.MoveCamera adds to the target's x and y.
 	public float horizontalOffset;
 	public float verticalOffset;
 }

@@ -1,6 +1,6 @@
 [System.Serializable]
 public class ScoreSystem
 {
-	// Added beside the coin scripts: the points that they add up.
+	// The points that the coin scripts add up.
 	public static int myScore;
 }

@@ -1,4 +1,4 @@
-// One short test for each job in ../shared/JOBS.md, then the rules that the jobs rest on, on the scene
+// One short test for each thing that the game does, then the rules that those rest on, on the scene
 // that the example host builds, driven the way it drives it: frames, button clicks, key presses, contacts.
 using System.Collections.Generic;
 using System.IO;
@@ -8,12 +8,12 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
 	readonly start s;
 	readonly GameObject player;
 
-	public JobTests ()
+	public GameTests ()
 	{
 		PlayerPrefs.file = Path.Combine(Path.GetTempPath(), "flying-game-test-prefs.txt");
 		File.Delete(PlayerPrefs.file);
