@@ -32,7 +32,7 @@ public class GameTests
 	static List<GameObject> Clones (string name) { return Engine.objects.Where(g => g.name == name + "(Clone)").ToList(); }
 	static List<GameObject> Obstacles () { return Engine.objects.Where(g => g.GetComponent<killob>()).ToList(); }
 
-	// Ten frames, not three, so that a slot freed by a second hat or present drawn is filled again.
+	// Ten frames: enough for a slot freed by a second hat or present drawn to be filled again.
 	void Run ()
 	{
 		Frames(2);
